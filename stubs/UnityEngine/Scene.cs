@@ -99,8 +99,8 @@ namespace UnityEngine
 		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 		public static void PressButton(string buttonName) => pressed.Add(buttonName);
 		public static void Click(float x, float y) => click = (x, y);
-		internal static void Reset() { pressed.Clear(); click = null; }
-		internal static void Clear() { Reset(); axes.Clear(); }
+		internal static void EndFrame() { pressed.Clear(); click = null; }
+		internal static void Clear() { EndFrame(); axes.Clear(); }
 	}
 
 	public static class GUI
@@ -127,7 +127,7 @@ namespace UnityEngine
 					if (behaviour.enabled) behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
 			foreach (Rigidbody body in objects.SelectMany(o => o.components).OfType<Rigidbody>())
 				body.transform.position += body.velocity * deltaTime;
-			Input.Reset();
+			Input.EndFrame();
 		}
 		public static void Clear()
 		{
