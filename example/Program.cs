@@ -11,7 +11,7 @@ trail.Target = path.transform;
 FollowTrail rider = new GameObject("rider").AddComponent<FollowTrail>();
 rider.Trail = trail;
 GameObject camera = new GameObject("Main Camera");
-GUI gui = camera.AddComponent<GUI>();
+camera.AddComponent<GUI>();
 CameraFollow follow = camera.AddComponent<CameraFollow>();
 follow.enabled = false;
 follow.target = rider.transform;
