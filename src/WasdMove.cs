@@ -11,9 +11,6 @@ public class WasdMove : MonoBehaviour
 		float dx = Input.GetAxis ("Horizontal") * speed;
 		float dz = Input.GetAxis ("Vertical") * speed;
 		
-		Vector3 vel = rigidbody.velocity;
-		vel.y = 0;
-		
 		Vector3 right = relativeTo.right;
 		right.y = 0;
 		right.Normalize();
