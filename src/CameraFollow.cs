@@ -33,8 +33,8 @@ public class CameraFollow : MonoBehaviour {
 		// Converts the half-life into a per-second decay rate so smoothing is frame-rate
 		// independent; with halfLife 0.1, after 0.1 s the camera has closed half the remaining
 		// gap.
-		float frameHalfLife = Mathf.Log(0.5f) / halfLife;
-		return 1.0f - Mathf.Exp(frameHalfLife * Time.deltaTime);
+		float decayRate = Mathf.Log(0.5f) / halfLife;
+		return 1.0f - Mathf.Exp(decayRate * Time.deltaTime);
 	}
 	
 	Vector3 GetTargetPosition()
