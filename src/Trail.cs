@@ -78,8 +78,8 @@ public partial class Trail : MonoBehaviour
 		{
 			Matrix4x4 worldToLocal = transform.worldToLocalMatrix;
 			
-			int secondLastSection = mesh.vertices.Length - 2;
-			int lastSection = mesh.vertices.Length - 1;
+			int secondLastVertex = mesh.vertices.Length - 2;
+			int lastVertex = mesh.vertices.Length - 1;
 			TrailSection finalSection = mSections.Last.Value;
 			finalSection.Position = Target.position;
 			finalSection.Rotation = Target.rotation;
@@ -88,11 +88,11 @@ public partial class Trail : MonoBehaviour
 			finalSection.CreationTime = Time.time;
 			mSections.Last.Value = finalSection;
 			
-			verts[secondLastSection ] = worldToLocal.MultiplyPoint(Target.position + (0.5f * RibbonWidth * (Target.rotation * Vector3.left)));
-			verts[lastSection  ] = worldToLocal.MultiplyPoint(Target.position + (0.5f * RibbonWidth * (Target.rotation * Vector3.right)));
+			verts[secondLastVertex ] = worldToLocal.MultiplyPoint(Target.position + (0.5f * RibbonWidth * (Target.rotation * Vector3.left)));
+			verts[lastVertex  ] = worldToLocal.MultiplyPoint(Target.position + (0.5f * RibbonWidth * (Target.rotation * Vector3.right)));
 			
-			normals[secondLastSection ] = worldToLocal.MultiplyVector(Target.up);
-			normals[lastSection  ] = normals[secondLastSection ];
+			normals[secondLastVertex ] = worldToLocal.MultiplyVector(Target.up);
+			normals[lastVertex  ] = normals[secondLastVertex ];
 			
 			//Make the renderer update the mesh
 			mesh.vertices = verts;
