@@ -1,4 +1,4 @@
-// The start: does the engine's part. It builds the scene, turns each line of standard input into frames
+// Does the engine's part: it builds the scene, turns each line of standard input into frames
 // and prints what the scene shows.
 using System.Globalization;
 using UnityEngine;

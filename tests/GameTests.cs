@@ -4,9 +4,9 @@ using Xunit;
 // The stand-in's scene, time and input are static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
-	public JobTests() { Engine.Clear(); }
+	public GameTests() { Engine.Clear(); }
 
 	static void Run(float seconds) { for (int i = 0; i < Math.Round(seconds * 60); i++) Engine.Step(1 / 60f); }
 
